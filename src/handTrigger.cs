@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class handTrigger : MonoBehaviour {
+
+    /// <summary>
+    /// Empty handler; contacts with the hand do nothing here.
+    /// </summary>
+    void OnCollisionEnter(Collision col)
+    {
+       
+    }
+	
+	
+}
