@@ -83,16 +83,16 @@ public class MachineControl : MonoBehaviour
 	                                {
 	                                    if (parts[i].transform.localEulerAngles.x <= parts[i].sliderUpMax)
 	                                    {
-	                                        GameManager.Instance.activateDigTrigger = true;
+	                                        singletonShare.share1.activateDigTrigger = true;
 	                                    }
 	                                    else
 	                                    {
-	                                        GameManager.Instance.activateDigTrigger = false;
+	                                        singletonShare.share1.activateDigTrigger = false;
 	                                    }
 	                                }
 	                                else
 	                                {
-	                                    GameManager.Instance.activateDigTrigger = false;
+	                                    singletonShare.share1.activateDigTrigger = false;
 	                                }
 	                            } 
 
@@ -127,16 +127,16 @@ public class MachineControl : MonoBehaviour
 	                                {
 	                                    if (parts[i].transform.localEulerAngles.x <= parts[i].sliderDownMax)
 	                                    {
-	                                        GameManager.Instance.activateDumpTrigger = true;
+	                                        singletonShare.share1.activateDumpTrigger = true;
 	                                    }
 	                                    else
 	                                    {
-	                                        GameManager.Instance.activateDumpTrigger = false;
+	                                        singletonShare.share1.activateDumpTrigger = false;
 	                                    }
 	                                }
 	                                else
 	                                {
-	                                    GameManager.Instance.activateDumpTrigger = false;
+	                                    singletonShare.share1.activateDumpTrigger = false;
 	                                }
 	                            }
                                 
@@ -226,8 +226,8 @@ public class MachineControl : MonoBehaviour
 	            {
                    // Any part that is neither movable nor cycling clears both triggers each frame,
                    // which can override a flag set by an earlier part in the same loop.
-                   GameManager.Instance.activateDigTrigger = false;
-                   GameManager.Instance.activateDumpTrigger = false;
+                   singletonShare.share1.activateDigTrigger = false;
+                   singletonShare.share1.activateDumpTrigger = false;
                 }
 	        }
 

@@ -9,9 +9,9 @@ public class dumpMaterial : MonoBehaviour {
     {
         if(col.CompareTag("handCol")) 
         {
-            if (GameManager.Instance.activateDumpTrigger)
+            if (singletonShare.share1.activateDumpTrigger)
             {
-                GameManager.Instance.dumptriggerActivated();
+                singletonShare.share1.dumptriggerActivated();
             }
 
         }

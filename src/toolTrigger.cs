@@ -25,11 +25,10 @@ public class toolTrigger : MonoBehaviour {
     /// </summary>
     private void OnTriggerStay(Collider col)
     {
-        // Only the Dig trigger type reacts; the flags are read from GameManager, not from
-        // singletonShare.
-        if (col.CompareTag("handCol") && triggerType == vehicleTrigger.Dig && GameManager.Instance.activateDigTrigger && !GameManager.Instance.handFul)
+        // Only the Dig trigger type reacts; the flags are read from singletonShare.
+        if (col.CompareTag("handCol") && triggerType == vehicleTrigger.Dig && singletonShare.share1.activateDigTrigger && !singletonShare.share1.handFul)
         {
-            GameManager.Instance.handFul = true;
+            singletonShare.share1.handFul = true;
             digDone = true;
             GameObject.FindGameObjectWithTag("GameController").GetComponent<GSF_GameController>().extracttriggerActivated(this.gameObject);
             FindObjectOfType<ObjectManager>().DisplayText("pick");
