@@ -40,7 +40,8 @@ namespace UnityEngine
                 {
                     Send(b, "Start");
                 }
-                foreach (Collider[] pair in touching.ToArray())
+                // A disabled collider or an inactive object touches nothing.
+                foreach (Collider[] pair in touching.FindAll(p => p[0].enabled && p[1].enabled && p[0].gameObject.activeInHierarchy && p[1].gameObject.activeInHierarchy))
                 {
                     Send(pair[0].gameObject, "OnTriggerStay", pair[1]);
                     Send(pair[1].gameObject, "OnTriggerStay", pair[0]);
