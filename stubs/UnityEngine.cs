@@ -26,14 +26,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Component
         {
-            foreach (GameObject go in Host.objects.ToArray())
-            {
-                if (go.activeInHierarchy && go.GetComponent<T>() != null)
-                {
-                    return go.GetComponent<T>();
-                }
-            }
-            return null;
+            GameObject found = Host.objects.Find(go => go.activeInHierarchy && go.GetComponent<T>() != null);
+            return found == null ? null : found.GetComponent<T>();
         }
     }
 

@@ -28,6 +28,11 @@ public class JobTests
         Host.Touch(Find(a).GetComponent<Collider>(), Find(b).GetComponent<Collider>());
     }
 
+    static void Leave(string a, string b)
+    {
+        Host.Leave(Find(a).GetComponent<Collider>(), Find(b).GetComponent<Collider>());
+    }
+
     static PartControl Slide(string machine, int part, float value, float seconds)
     {
         PartControl p = Find(machine).GetComponent<MachineControl>().parts[part];
@@ -210,7 +215,7 @@ public class JobTests
     public void DumpIntoTheTruckRaisesItsLoadAndCompletesATask()
     {
         singletonShare share = DigOneLoad();
-        Host.Leave(Find("hand").GetComponent<Collider>(), Find("digPoint").GetComponent<Collider>());
+        Leave("hand", "digPoint");
         Slide("excavator", 0, 0f, 3f);
         GameManager.Instance.Objectives = 1;
         Touch("hand", "trolley");
@@ -287,7 +292,7 @@ public class JobTests
         singletonShare share = Play(16);
         Touch("hook", "bubble1");
         Host.Run(0.1f);
-        Host.Leave(Find("hook").GetComponent<Collider>(), Find("bubble1").GetComponent<Collider>());
+        Leave("hook", "bubble1");
         Assert.False(share.craneHookAct.interactable);
         CarryWeight(share, 1);
         Assert.Equal("Great! The tunnel is set!", DialogText(share));
@@ -333,7 +338,7 @@ public class JobTests
         singletonShare share = Play(2);
         Touch("ball", "building");
         Assert.Same(Find("building"), share.tempcraneBall);
-        Host.Leave(Find("ball").GetComponent<Collider>(), Find("building").GetComponent<Collider>());
+        Leave("ball", "building");
         Assert.Null(share.tempcraneBall);
         share.destroyObject(Find("building"));
         Assert.Null(Find("building"));
@@ -427,7 +432,7 @@ public class JobTests
         Assert.Equal(1, GameManager.Instance.Objectives);
         Touch("flyer", "water");
         Assert.True(Find("waterPanel").activeSelf);
-        Host.Leave(Find("flyer").GetComponent<Collider>(), Find("water").GetComponent<Collider>());
+        Leave("flyer", "water");
         Assert.False(Find("waterPanel").activeSelf);
     }
 
