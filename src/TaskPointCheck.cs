@@ -103,16 +103,17 @@ public class TaskPointCheck : MonoBehaviour
         }
     else if (col.CompareTag("claw"))
     {
-        if (singletonShare.share1.activateDigTrigger)
+        if (singletonShare.share1.activateDigTrigger && col.gameObject.transform.childCount > 0)
         {
-                            // Each child is reparented inside the loop, which shrinks childCount
-                            // and shifts indices, so some children can be skipped.
-                            for (int i=0; i < col.gameObject.transform.childCount; i++)
+                            // Each child is reparented inside the loop, which shrinks childCount,
+                            // so the loop runs from the last child down and every child is moved.
+                            for (int i = col.gameObject.transform.childCount - 1; i >= 0; i--)
                             {
                                 col.gameObject.transform.GetChild(i).transform.position = pipePos.position;
                                 col.gameObject.transform.GetChild(i).transform.rotation = pipePos.rotation;
                                 col.gameObject.transform.GetChild(i).gameObject.GetComponent<toolTrigger>().enabled = false;
                                 col.gameObject.transform.GetChild(i).parent = this.gameObject.transform;
+                            }
 
                                 this.gameObject.GetComponent<AudioSource>().Play();
                                 singletonShare.share1.handFul = false;
@@ -128,7 +129,6 @@ public class TaskPointCheck : MonoBehaviour
                                     singletonShare.share1.setFinishPoint();
                                     
                                 }
-                            }
                         }
         }
     }

@@ -307,11 +307,18 @@ public class JobTests
         Touch("clawHead", "clawPoint");
         Host.Run(0.1f);
         Assert.Equal(2, GameManager.Instance.Objectives);
+        foreach (string name in new string[] { "clawPipe2", "clawPipe3" })
+        {
+            new GameObject(name).AddComponent<toolTrigger>().transform.parent = Find("clawHead").transform;
+        }
         Slide("pipeclaw", 0, 1f, 1f);
-        Transform pipe = Find("clawPipe").transform;
-        Assert.Same(Find("clawPoint").transform, pipe.parent);
-        Assert.Equal(-1f, pipe.position.y, 3);
-        Assert.False(pipe.GetComponent<toolTrigger>().enabled);
+        foreach (string name in new string[] { "clawPipe", "clawPipe2", "clawPipe3" })
+        {
+            Transform pipe = Find(name).transform;
+            Assert.Same(Find("clawPoint").transform, pipe.parent);
+            Assert.Equal(-1f, pipe.position.y, 3);
+            Assert.False(pipe.GetComponent<toolTrigger>().enabled);
+        }
         Assert.True(Find("clawPoint").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, GameManager.Instance.Objectives);
         Assert.True(Find("fin2").activeSelf && !Find("fin1").activeSelf);
