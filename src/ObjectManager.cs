@@ -91,13 +91,15 @@ public class ObjectManager : MonoBehaviour
             case "drop":
                 text.text = "Ice Dropped";
                 text.gameObject.SetActive(true);
-                // Each message hides itself after 3 seconds; a second message restarts a new
-                // coroutine while the first one still runs.
+                // Each message hides itself after 3 seconds; a second message stops the first
+                // one's timer so that it cannot hide the new message early.
+                StopCoroutine("wait");
                 StartCoroutine("wait");
                 break;
             case "pick":
                 text.text = "Ice Picked";
                 text.gameObject.SetActive(true);
+                StopCoroutine("wait");
                 StartCoroutine("wait");
                 break;
             default:

@@ -301,13 +301,13 @@ public class singletonShare : MonoBehaviour
         }
 
         rccCam.GetComponent<RCC_Camera>().SetPlayerCar(machines[vehicleIncrement]);
-        // Entering a vehicle always goes back to the TPS camera, but camSwitch is left unchanged,
-        // so the next toggle may not change the mode.
+        // Entering a vehicle always goes back to the TPS camera, so the next toggle turns to orbit.
         rccCam.GetComponent<RCC_Camera>().cameraMode = RCC_Camera.CameraMode.TPS;
+        camSwitch = true;
         orbitTouch.SetActive(false);
-        // A new vehicle starts with the unpressed handbrake sprite, while fullbreaked keeps its
-        // old value.
+        // A new vehicle starts with the unpressed handbrake sprite and the brake released.
         handBreak.GetComponent<Image>().sprite = tempSprite;
+        fullbreaked = false;
 
         machines[vehicleIncrement].GetComponent<Rigidbody>().isKinematic = false;
         machines[vehicleIncrement].GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -396,8 +396,8 @@ public class singletonShare : MonoBehaviour
             craneHooked = false;
             hookLower.GetComponent<HingeJoint>().connectedBody.interpolation = RigidbodyInterpolation.None;
             hookLower.GetComponent<HingeJoint>().connectedBody.isKinematic = false;
-            // An all-zero quaternion is used here as the rotation of the released body.
-            hookLower.GetComponent<HingeJoint>().connectedBody.gameObject.gameObject.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            // The released body is set upright.
+            hookLower.GetComponent<HingeJoint>().connectedBody.gameObject.gameObject.transform.rotation = Quaternion.identity;
             hookLower.GetComponent<HingeJoint>().connectedBody = null;
             handFul = false;
             craneHookAct.interactable = false;
@@ -515,7 +515,11 @@ public class singletonShare : MonoBehaviour
             dialog.SetActive(false);
         }
         dialog.GetComponentInChildren<Text>().text = dialogString;
-        // Earlier timers are not stopped, so an older hide timer can close a newer message early.
+        // The earlier message's timer is stopped, so it cannot hide this message early.
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+        }
         coroutine = timedDialog();
         StartCoroutine(coroutine);
     }
@@ -533,6 +537,7 @@ public class singletonShare : MonoBehaviour
     {
         yield return new WaitForSeconds(6);
         dialog.SetActive(false);
+        isMainDialogOn = false;
     }
 
 

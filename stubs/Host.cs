@@ -19,6 +19,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
+            public string name;
             public float resume;
         }
 
@@ -56,7 +57,7 @@ namespace UnityEngine
                     {
                         routines.Remove(r);
                     }
-                    else if (Time.time >= r.resume - 0.001f)
+                    else if (routines.Contains(r) && Time.time >= r.resume - 0.001f)
                     {
                         Step(r);
                     }
@@ -118,11 +119,17 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name)
         {
-            Routine r = new Routine { owner = owner, body = body };
+            Routine r = new Routine { owner = owner, body = body, name = name };
             routines.Add(r);
             Step(r);
+        }
+
+        // A routine stops by its body, or by its method's name when it was started by name.
+        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator body, string name)
+        {
+            routines.RemoveAll(r => r.owner == owner && (r.body == body || (name != null && r.name == name)));
         }
 
         static void Step(Routine r)

@@ -183,19 +183,29 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(this, routine);
+            Host.StartCoroutine(this, routine, null);
         }
 
         public void StartCoroutine(string methodName)
         {
-            StartCoroutine((IEnumerator)Host.Method(GetType(), methodName).Invoke(this, null));
+            Host.StartCoroutine(this, (IEnumerator)Host.Method(GetType(), methodName).Invoke(this, null), methodName);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Host.StopCoroutine(this, routine, null);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Host.StopCoroutine(this, null, methodName);
         }
     }
 
     public class Transform : Component
     {
         public Vector3 localPosition;
-        public Quaternion rotation = new Quaternion(0f, 0f, 0f, 1f);
+        public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         Vector3 euler;
         Transform parentTransform;
@@ -287,6 +297,11 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
             this.w = w;
+        }
+
+        public static Quaternion identity
+        {
+            get { return new Quaternion(0f, 0f, 0f, 1f); }
         }
 
         public override string ToString()
