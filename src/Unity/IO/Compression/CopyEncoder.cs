@@ -29,9 +29,9 @@ namespace Unity.IO.Compression
                 // input an empty block is written.
                 blockSize = Math.Min(input.Count, (output.FreeBytes - PaddingSize) - output.BitsInBuffer);
                 // Caps at 65531 so LEN stays inside 16 bits with room to spare.
-                if (blockSize > MaxUncompressedBlockSize - 5)
+                if (blockSize > MaxUncompressedBlockSize - PaddingSize)
                 {
-                    blockSize = MaxUncompressedBlockSize - 5;
+                    blockSize = MaxUncompressedBlockSize - PaddingSize;
                 }
             }
 
@@ -66,8 +66,7 @@ namespace Unity.IO.Compression
 
             // NLEN is the ones' complement of LEN, e.g. LEN 5 (0x0005) gives 0xFFFA, so the reader
             // can check the length.
-            ushort complement = (ushort)~len;
-            output.WriteUInt16(complement);
+            output.WriteUInt16((ushort)~len);
         }
     }
 }
