@@ -37,7 +37,7 @@ public class ObjectManager : MonoBehaviour
         instantiableTransforms = GameObject.FindGameObjectsWithTag("InstantiableTransform");
         for (int i = 0; i < instantiableTransforms.Length; i++)
         {
-            GameObject obj = Instantiate(Levels[CurrentLevel].LevelObject, instantiableTransforms[i].gameObject.transform.position, instantiableTransforms[i].gameObject.transform.rotation) as GameObject;
+            GameObject obj = Instantiate(Levels[CurrentLevel].LevelObject, instantiableTransforms[i].gameObject.transform.position, instantiableTransforms[i].gameObject.transform.rotation);
             // Parenting makes each spawned object move with its spawn point.
             obj.transform.parent = instantiableTransforms[i].gameObject.transform;
         }

@@ -397,7 +397,7 @@ public class singletonShare : MonoBehaviour
             hookLower.GetComponent<HingeJoint>().connectedBody.interpolation = RigidbodyInterpolation.None;
             hookLower.GetComponent<HingeJoint>().connectedBody.isKinematic = false;
             // The released body is set upright.
-            hookLower.GetComponent<HingeJoint>().connectedBody.gameObject.gameObject.transform.rotation = Quaternion.identity;
+            hookLower.GetComponent<HingeJoint>().connectedBody.transform.rotation = Quaternion.identity;
             hookLower.GetComponent<HingeJoint>().connectedBody = null;
             handFul = false;
             craneHookAct.interactable = false;
