@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, played on the scene of example/, then the rules they rest on.
+// One test for each thing the game does, played on the scene of example/, then the rules they rest on.
 public class JobTests
 {
     static singletonShare Play(int level)
